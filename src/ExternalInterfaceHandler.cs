@@ -52,6 +52,8 @@ public enum eBUTTON_CALL_STATE
     SubmitAchievement
 }
 
+public enum eADS_STATE { GamePlay, LevelComplete, LevelFailed, Menu }
+
 public class ExternalInterfaceHandler : MonoBehaviour
 {
     public delegate void ExternalInterfaceCallBack(eBUTTON_CALL_STATE _btnState);

@@ -70,7 +70,7 @@ public class LevelWin_m : MonoBehaviour {
 	void Setval (float Val )
 	{
 		mtTotalGems.text=Val.ToString ("0");
-		// Kept for the score submission, which reads the last displayed value.
+		// The last displayed value.
 		PushVal=Val;
 	}
 	public void WatchAd (int Myno)
@@ -104,8 +104,8 @@ public class LevelWin_m : MonoBehaviour {
 		if(ExternalInterfaceHandler.Instance)
 		{
 			ExternalInterfaceHandler.Instance.OnAdsRelatedCalls(eADS_STATE.LevelComplete);
-			// Runs in Start at zero delay, before the count-up, so PushVal may still be 0 here.
-			ExternalInterfaceHandler.Instance.OnPGSRelatedCalls(eBUTTON_CALL_STATE.SubmitScore,(int)PushVal);
+			// Submits the total the screen counts up to.
+			ExternalInterfaceHandler.Instance.OnPGSRelatedCalls(eBUTTON_CALL_STATE.SubmitScore,TargetGemscount);
 		}
 
 	}

@@ -407,6 +407,19 @@ public class MenuUI_canvas: MonoBehaviour
 
 				}
 
+				else if (int.TryParse(ButtonName, out int level) && level <= PlayerPrefs.GetInt(StaticVariables_m.strUnlockedLevelsNo) + 1)
+
+				{
+
+					// A level's button picks it while it is unlocked: won levels + 1.
+					StaticVariables_m.CurrentLevel = level;
+
+					CloseLevelSelection();
+
+					ShowBikeSelection();
+
+				}
+
 				else if (ButtonName == "gems")
 
 				{

@@ -243,11 +243,11 @@ public class MyAdsManager : MonoBehaviour
     {
         switch (_inAppId)
         {
-            case 0:
+            case 1:
                 //UnLockAllLevel...
                 UnlockAll_Levels();
                 break;
-            case 1:
+            case 0:
                 //UnlockAllroles..
                 UnlockAll_Upgrades();
                 break;
@@ -256,17 +256,17 @@ public class MyAdsManager : MonoBehaviour
                 UnlockAll_UpgradesnLevels();
                 break;
 
-            case 3:
+            case 4:
                 Add_Coins(10000);
                 break;
-            case 4:
+            case 5:
                 Add_Coins(40000);
                 break;
-            case 5:
+            case 6:
                 Add_Coins(100000);
                 break;
 
-            case 6:
+            case 3:
                 break;
             case 7:
                 break;

@@ -31,7 +31,7 @@ public static class StaticVariables_m
 	/// </summary>
 	public static int CoinCount=0;
 	public static int ZoobieCount=0;
-	public static int CurrentLevel=0;
+	public static int CurrentLevel=1;
 	public static int UnlockedLevels=0;
 	/// <summary>
 	/// Levels are numbered from 1, so CurrentLevel runs 1..TotalLevels.
@@ -49,3 +49,7 @@ public static class StaticVariables_m
 	public static string PermanentResume="PermanentResume";
 	public static float mfResumetime;
 }
+
+public enum eGamestate { None, MenuItems, Gameplay, GamePaused, LevelWin, LevelFailed, AddLevelFailed, Gems }
+public enum eMenuState { None, MenuPage, LevelSelection, BikeSelection, GemsPage, Storepage, Settings }
+public enum eCamaraState { None }

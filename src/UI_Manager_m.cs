@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityStandardAssets.Vehicles.Car;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
@@ -203,6 +204,11 @@ public class UI_Manager_m : MonoBehaviour
 	//LEVEL FAILED
 	public void ShowLevelFailed()
 	{
+		// Failing in play past a checkpoint offers the resume first.
+		if (StaticVariables_m.mGameState == eGamestate.Gameplay && StaticVariables_m._mvResumepos != Vector3.zero) {
+			AddShowLevelFailed ();
+			return;
+		}
 		SoundManager.Instance.LevelFail ();
 		CloseIngameUI ();
 		_goLevelFailed.SetActive (true);
