@@ -95,7 +95,7 @@ public static class Host
 	{
 		GameObject bike = GameManager_m._goPlayer;
 		GameObject level = UnityEngine.Object.FindObjectOfType<LevelMananger_m>()?._GoLevels.FirstOrDefault(l => l.activeInHierarchy);
-		GameObject target = Engine.Objects.FirstOrDefault(o => o.tag == tag && o.GetComponent<Collider>() && Within(o, level));
+		GameObject target = Engine.Objects.FirstOrDefault(o => o.tag == tag && o.GetComponent<Collider>() is Collider c && c.enabled && Within(o, level));
 		if (!bike || !target)
 		{
 			Console.WriteLine("Nothing tagged '" + tag + "' to ride into.");

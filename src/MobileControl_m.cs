@@ -71,7 +71,7 @@ public class MobileControl_m : MonoBehaviour , IPointerDownHandler, IPointerUpHa
             {
                 StaticVariables_m.BrakeValue += 0.1f * Time.deltaTime;
             }
-            else
+            else if (!StaticVariables_m.mbBrake)
             {
                 StaticVariables_m.BrakeValue = 1;
             }
