@@ -131,7 +131,7 @@ public static class Scenes
 		prices.mtNoAds = Label(ui.btn_StoreUnlockNoAds = Make("NoAds", store, null, false), "NoAdsPrice");
 
 		GameObject settings = ui._goSettings = Page(canvas, "Settings");
-		ui.mtSoundText = Label(settings, "SoundLabel", PlayerPrefs.GetInt(StaticVariables_m.SoundStatus) == 0 ? "Sound Off" : "Sound On");
+		ui.mtSoundText = Label(settings, "SoundLabel", PlayerPrefs.HasKey(StaticVariables_m.SoundStatus) && PlayerPrefs.GetInt(StaticVariables_m.SoundStatus) == 0 ? "Sound Off" : "Sound On");
 		Buttons(settings, "home", "sound", "promocode", "more", "gems");
 
 		// The showroom: one bike at a time before its camera, the buttons on the bike selection page.
@@ -178,7 +178,9 @@ public static class Scenes
 		LevelMananger_m levels = Add<LevelMananger_m>(null, "Levels");
 		levels._GoLevels = Enumerable.Range(1, StaticVariables_m.TotalLevels).Select(i => Level(levels.gameObject, i)).ToArray();
 
-		Add<SmoothFollowCs>(null, "MainCamera", "MainCamera", true, -3).gameObject.AddComponent<Camera>();
+		SmoothFollowCs follow = Add<SmoothFollowCs>(null, "MainCamera", "MainCamera", true, -3);
+		follow.gameObject.AddComponent<Camera>();
+		follow.mfDamping = 5;
 		CameraFollower_m rig = Add<CameraFollower_m>(null, "CameraRig");
 		rig._Target = root.transform;
 		rig._goCameraPOS = Make("CameraPositions");

@@ -21,6 +21,10 @@ public class GameTests : GameTest
 		Assert.Equal((x, y, z), (c.mfXpos, c.mfHeight, c.mfDistance));
 	}
 
+	// How far the main camera stands from its place for the view (x, y, z): the point lifted 0.5.
+	static float CameraGap(float x, float y, float z) =>
+		(SmoothFollowCs.Instance.transform.position - Bike.transform.TransformPoint(x, y + 0.5f, z)).magnitude;
+
 	// Clicks a button that leaves the game scene and checks where the menu opens.
 	static void Leave(string button, eMenuState page)
 	{
@@ -83,6 +87,8 @@ public class GameTests : GameTest
 		View(2.4f, 0.6f, -2.84f);
 		Host.Wait(2);
 		View(3, 1, -1);
+		Host.Wait(1);
+		Assert.InRange(CameraGap(3, 1, -1), 0f, 0.05f);
 	}
 
 	[Fact]
@@ -158,6 +164,9 @@ public class GameTests : GameTest
 		View(2.2f, 0.7f, -1.7f);
 		Host.Enter("ZoomOut");
 		View(5, 2.5f, -3.7f);
+		float gap = CameraGap(5, 2.5f, -3.7f);
+		Host.Wait(0.5f);
+		Assert.InRange(CameraGap(5, 2.5f, -3.7f), 0f, gap / 2);
 		Host.Enter("Levelwin");
 		View(0, 1.2f, -4);
 		Host.Enter("fade");

@@ -68,7 +68,9 @@ public class MenuTests : GameTest
 	public void Job03_SoundToggle()
 	{
 		ToMenu();
-		Clicks("settings", "sound");
+		Clicks("settings");
+		Assert.Equal(("Sound On", 1), (Text("SoundLabel"), PlayerPrefs.GetInt("Sound")));
+		Clicks("sound");
 		Assert.Equal("Sound Off", Text("SoundLabel"));
 		Assert.Equal(0, PlayerPrefs.GetInt("Sound"));
 		Assert.Equal(0f, AudioListener.volume);
