@@ -47,6 +47,10 @@ public static class Scenes
 		foreach (string n in names) Button(parent, n);
 	}
 
+	// The sound label as the saved setting reads; a first launch's absent setting counts as on.
+	static string SoundLabel() =>
+		PlayerPrefs.HasKey(StaticVariables_m.SoundStatus) && PlayerPrefs.GetInt(StaticVariables_m.SoundStatus) == 0 ? "Sound Off" : "Sound On";
+
 	static GameObject Page(GameObject canvas, string name)
 	{
 		GameObject page = Make(name, canvas, null, false);
@@ -131,7 +135,7 @@ public static class Scenes
 		prices.mtNoAds = Label(ui.btn_StoreUnlockNoAds = Make("NoAds", store, null, false), "NoAdsPrice");
 
 		GameObject settings = ui._goSettings = Page(canvas, "Settings");
-		ui.mtSoundText = Label(settings, "SoundLabel", PlayerPrefs.HasKey(StaticVariables_m.SoundStatus) && PlayerPrefs.GetInt(StaticVariables_m.SoundStatus) == 0 ? "Sound Off" : "Sound On");
+		ui.mtSoundText = Label(settings, "SoundLabel", SoundLabel());
 		Buttons(settings, "home", "sound", "promocode", "more", "gems");
 
 		// The showroom: one bike at a time before its camera, the buttons on the bike selection page.
@@ -195,7 +199,7 @@ public static class Scenes
 		ui._goTime = Make("Time", play);
 
 		GameObject pause = ui._goGamePaused = Panel(ui, "PausePage");
-		ui.MySoundText = Label(pause, "SoundLabel", PlayerPrefs.GetInt(StaticVariables_m.SoundStatus) == 0 ? "Sound Off" : "Sound On");
+		ui.MySoundText = Label(pause, "SoundLabel", SoundLabel());
 		Buttons(pause, "resume", "restart", "home", "sound", "more");
 
 		GameObject win = ui._goLevelWin = Panel(ui, "WinPanel");
