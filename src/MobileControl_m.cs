@@ -41,8 +41,6 @@ public class MobileControl_m : MonoBehaviour , IPointerDownHandler, IPointerUpHa
 
 	public void OnPointerUp(PointerEventData ped)
 	{
-		if(StaticVariables_m.mGameState != eGamestate.Gameplay)
-			return;
 		if(gameObject.tag == "Accelerator")
 		{
 			StaticVariables_m.MbDrive = false;

@@ -15,6 +15,10 @@ public class MyAdsManager : MonoBehaviour
         myScript = this;
         PlayGameServicesHandler.PlayGamesSignInEvent += new PlayGameServicesHandler.PlayGamesSiginIn(AuthenticationResponse);
     }
+    void OnDestroy()
+    {
+        PlayGameServicesHandler.PlayGamesSignInEvent -= new PlayGameServicesHandler.PlayGamesSiginIn(AuthenticationResponse);
+    }
     void Start()
     {
         TotalCoins = "TotalCashA";

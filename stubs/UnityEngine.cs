@@ -96,6 +96,7 @@ namespace UnityEngine
 		internal void Kill()
 		{
 			if (destroyed) return;
+			foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToList()) if (b.awoken) Engine.Call(b, "OnDestroy");
 			destroyed = true;
 			foreach (Component c in components) c.destroyed = true;
 			foreach (Transform t in transform.children.ToList()) t.gameObject.Kill();
