@@ -69,7 +69,7 @@ public class BikeSelection_m : MonoBehaviour
 		}
 		// SelectedBike must be a valid index into _myBikes here.
 		_myBikes[StaticVariables_m.SelectedBike].SetActive(true);
-		iTween.ScaleTo(_myBikes[StaticVariables_m.SelectedBike].gameObject,iTween.Hash("scale",mvScale,"time",0.25f,"easetype",iTween.EaseType.linear));
+		iTween.ScaleTo(_myBikes[StaticVariables_m.SelectedBike],iTween.Hash("scale",mvScale,"time",0.25f,"easetype",iTween.EaseType.linear));
 
 			if(StaticVariables_m.SelectedBike<1)
 			{

@@ -100,7 +100,7 @@ public class CameraFollower_m : MonoBehaviour
 		mbStartFollow = true;
 		// Offsets are captured once the tween ends, so the camera keeps that relative placement
 		// from then on.
-		CamOffset = Obj.gameObject.transform.position- _goPlayer.transform.position;
+		CamOffset = Obj.transform.position- _goPlayer.transform.position;
 		cameraposOffset = _goCameraPOS.transform.position - _goPlayer.transform.position;
 
 	}

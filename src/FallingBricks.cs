@@ -23,7 +23,7 @@ public class FallingBricks : MonoBehaviour
 
 	void OnTriggerEnter(Collider col)
 	{
-		print (col.GetComponent<Collider> ().name);
+		print (col.name);
 		if (rigidBodyEffect)
 			Invoke ("FallRigidBody", 1f);
 		else

@@ -138,7 +138,7 @@ public class GameManager_m : MonoBehaviour
 	public void ShadowEffect()
 	{
 		// _mfAlpha is in the 0 to 1 range, set through GameWinStartConditions_m.Valueto.
-		_ImShadow.GetComponent<Image>().color = new Color(_ImShadow.color.r, _ImShadow.color.g, _ImShadow.color.b, _mfAlpha);
+		_ImShadow.color = new Color(_ImShadow.color.r, _ImShadow.color.g, _ImShadow.color.b, _mfAlpha);
 	}
 
 	public void Skipintro()

@@ -29,7 +29,7 @@ public class MenuSceneCamera : MonoBehaviour
 		// Skips alpha 0, so the final step to 0 never reaches the image and it keeps the last
 		// nonzero value.
 		if(_ImShadow && _mfAlpha!=0)
-			_ImShadow.GetComponent<Image> ().color=new Color (_ImShadow.color.r, _ImShadow.color.g, _ImShadow.color.b, _mfAlpha);
+			_ImShadow.color=new Color (_ImShadow.color.r, _ImShadow.color.g, _ImShadow.color.b, _mfAlpha);
 	}
 
 	public void IntroductionCamera ()

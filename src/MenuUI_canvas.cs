@@ -152,7 +152,7 @@ public class MenuUI_canvas: MonoBehaviour
 
 
 		// After a level win the menu is skipped. The player goes to level selection, or to bike
-		// selection when mPreviousgameState is 0.
+		// selection when mPreviousgameState is None.
 		if (StaticVariables_m.mGameState != eGamestate.LevelWin)
 
 		{
@@ -189,7 +189,7 @@ public class MenuUI_canvas: MonoBehaviour
 
 			Invoke("newUIEnable", 1.25f);
 
-			if (StaticVariables_m.mPreviousgameState != 0)
+			if (StaticVariables_m.mPreviousgameState != eGamestate.None)
 
 			{
 

@@ -27,7 +27,7 @@ public class SmoothFollowCs : MonoBehaviour
 	{
 		Instance = this;
 		// The bike object must be named "NewBike" followed by StaticVariables_m.SelectedBike.
-		Target = GameObject.Find("NewBike"+ StaticVariables_m.SelectedBike).gameObject.transform;
+		Target = GameObject.Find("NewBike"+ StaticVariables_m.SelectedBike).transform;
 
 
 		CameraView (-1, 0.8f, 3);
