@@ -114,7 +114,7 @@ public static class Host
 
 	public static void Show()
 	{
-		Console.WriteLine("scene: " + Engine.Scene + "  game state: " + StaticVariables_m.mGameState + "  menu state: " + StaticVariables_m.mMeneState);
+		Console.WriteLine("scene: " + Engine.Scene + "  game state: " + StaticVariables_m.mGameState + "  menu state: " + StaticVariables_m.mMenuState);
 		foreach (GameObject o in Engine.Objects)
 			if (o.GetComponent<Text>() is Text t && t) Console.WriteLine("  " + o.name + ": " + t.text);
 		Console.WriteLine("buttons: " + string.Join(" ", Engine.Objects.Where(o => o.GetComponent<HostButton>()).Select(o => o.name)));

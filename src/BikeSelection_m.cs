@@ -50,7 +50,7 @@ public class BikeSelection_m : MonoBehaviour
 	void Update ()
 	{
 		RandomRotation ();
-		MouseROtation ();
+		MouseRotation ();
 	}
 
 	/// <summary>
@@ -89,7 +89,7 @@ public class BikeSelection_m : MonoBehaviour
 				_goNext.SetActive(true);
 			}
 
-		PLayButtonStatus ();
+		PlayButtonStatus ();
 	}
 	public void NextButton()
 	{
@@ -121,7 +121,7 @@ public class BikeSelection_m : MonoBehaviour
 
 	void RandomRotation () 
 	{
-		if (StaticVariables_m.mMeneState != eMenuState.BikeSelection)
+		if (StaticVariables_m.mMenuState != eMenuState.BikeSelection)
 			return;
 
 		if(!mbHit)
@@ -140,7 +140,7 @@ public class BikeSelection_m : MonoBehaviour
 
 	void TouchRotation ()
 	{
-		if (StaticVariables_m.mMeneState != eMenuState.BikeSelection)
+		if (StaticVariables_m.mMenuState != eMenuState.BikeSelection)
 			return;
 		
 		// Ray is reused from the last touch when there is no touch this frame.
@@ -174,7 +174,7 @@ public class BikeSelection_m : MonoBehaviour
 	/// Mouse drag: a press on a "Bike" collider grabs it, release lets go, and while grabbed
 	/// horizontal mouse motion spins it.
 	/// </summary>
-	void MouseROtation()
+	void MouseRotation()
 	{
 		if(Input.GetMouseButton(0)  )
 		{
@@ -210,7 +210,7 @@ public class BikeSelection_m : MonoBehaviour
 	/// Shows Play for an unlocked bike, or Buy, price and ad for a locked one; the price is
 	/// refreshed first so BikePurchase uses the current bike.
 	/// </summary>
-	void  PLayButtonStatus ()
+	void  PlayButtonStatus ()
 	{
 		SetBikePrice ();
 		string _sUnlockedBikes=PlayerPrefs.GetString (StaticVariables_m.UnlockedBikeDetails);
@@ -245,7 +245,7 @@ public class BikeSelection_m : MonoBehaviour
 	/// </summary>
 	public void BikePurchase ()
 	{
-		// mymoney is the price from the last SetBikePrice call, which PLayButtonStatus makes on
+		// mymoney is the price from the last SetBikePrice call, which PlayButtonStatus makes on
 		// every selection.
 		if(mymoney>PlayerPrefs.GetInt(StaticVariables_m.strCoinCount))
 		{
@@ -265,7 +265,7 @@ public class BikeSelection_m : MonoBehaviour
 			}
 			PlayerPrefs.SetString(StaticVariables_m.UnlockedBikeDetails,_sUnlockedBikes);
 		}
-		PLayButtonStatus ();
+		PlayButtonStatus ();
 		SetGemsCount ();
 	}
 	void SetGemsCount ()
@@ -286,7 +286,7 @@ public class BikeSelection_m : MonoBehaviour
 			_sUnlockedBikes+=_cUnlockedBikes[i];
 		}
 		PlayerPrefs.SetString(StaticVariables_m.UnlockedBikeDetails,_sUnlockedBikes);
-		PLayButtonStatus ();
+		PlayButtonStatus ();
 	}
 
 }

@@ -57,7 +57,7 @@ public class GameManager_m : MonoBehaviour
 		if(StaticVariables_m.mbUserControl)
 		{
 			MobileControl_m.Instance.AccelerationFunction();
-			GetTmeUpDateText();
+			GetTimeUpdateText();
 			mvMidpointPos = (_goPlayer.transform.position);
 		
 	      
@@ -168,7 +168,7 @@ public class GameManager_m : MonoBehaviour
 			return;
 		mtGemsText.text =string.Empty+ StaticVariables_m.CoinCount;
 	}
-	void GetTmeUpDateText()
+	void GetTimeUpdateText()
 	{
 		// Counts down; at zero it clamps, freezes the bike and shows the fail screen. Example:
 		// 125.7 s shows "02 : 05".

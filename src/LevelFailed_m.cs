@@ -12,7 +12,7 @@ public class LevelFailed_m : MonoBehaviour
 		// Set before the save below, so the total shown does not yet include this run's gems.
 		mtTotalGems.text=PlayerPrefs.GetInt(StaticVariables_m.strCoinCount).ToString ();
 		mtCollectedGems.text = StaticVariables_m.CoinCount.ToString ();
-		SettingTImeFormat ();
+		SettingTimeFormat ();
 
 		PlayerPrefs.SetInt(StaticVariables_m.strCoinCount,PlayerPrefs.GetInt(StaticVariables_m.strCoinCount)+StaticVariables_m.CoinCount);
 	}
@@ -22,7 +22,7 @@ public class LevelFailed_m : MonoBehaviour
 		Invoke ("ShowLevelFailedAd",0f);
 	
 	}
-	void SettingTImeFormat ()
+	void SettingTimeFormat ()
 	{
 		int minutes = Mathf.FloorToInt(StaticVariables_m.GameTime / 60F);
 		int seconds = Mathf.FloorToInt(StaticVariables_m.GameTime  % 60F);

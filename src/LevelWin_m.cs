@@ -46,11 +46,11 @@ public class LevelWin_m : MonoBehaviour {
 		// Saves the new total at once; the count-up below is display only.
 		TargetGemscount = TotalGemsCount + miLevelGems;
 		PlayerPrefs.SetInt (StaticVariables_m.strCoinCount, TargetGemscount);
-		SettingTImeFormat ();
+		SettingTimeFormat ();
 		SetvalIncrement ();
 
 	}
-	void SettingTImeFormat ()
+	void SettingTimeFormat ()
 	{
 		int minutes = Mathf.FloorToInt(StaticVariables_m.GameTime / 60F);
 		int seconds = Mathf.FloorToInt(StaticVariables_m.GameTime  % 60F);

@@ -9,8 +9,8 @@ public class MenuPopupAnimationEffect : PopUpAnimationEffects
 {
 	public IEnumerator OnEntryAnimation (eMenuState state)
 	{
-		StaticVariables_m.mPreviousState = StaticVariables_m.mMeneState;
-		StaticVariables_m.mMeneState = state;
+		StaticVariables_m.mPreviousState = StaticVariables_m.mMenuState;
+		StaticVariables_m.mMenuState = state;
 		return PopIn ();
 	}
 

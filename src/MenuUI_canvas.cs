@@ -7,7 +7,7 @@ using UnityEngine.UI;
 
 
 /// <summary>
-/// Menu scene controller. Button presses are routed by the current StaticVariables_m.mMeneState, so
+/// Menu scene controller. Button presses are routed by the current StaticVariables_m.mMenuState, so
 /// one button name can act differently on each page.
 /// </summary>
 public class MenuUI_canvas: MonoBehaviour
@@ -120,7 +120,7 @@ public class MenuUI_canvas: MonoBehaviour
 
 
 
-		Inizialisation();
+		Initialisation();
 
 
 
@@ -223,7 +223,7 @@ public class MenuUI_canvas: MonoBehaviour
 
 
 
-	void Inizialisation()
+	void Initialisation()
 
 	{
 
@@ -279,7 +279,7 @@ public class MenuUI_canvas: MonoBehaviour
 
 		// Every press plays the button sound, even when the name matches nothing on the current
 		// page.
-		switch (StaticVariables_m.mMeneState)
+		switch (StaticVariables_m.mMenuState)
 
 		{
 
@@ -1252,7 +1252,7 @@ public class MenuUI_canvas: MonoBehaviour
 
             case eBUTTON_CALL_STATE.CharacterUnlockVideoAds:
 
-               OnGunPurchaseVideoSuccess();
+               OnBikeUnlockVideoSuccess();
 
                 break;
 
@@ -1269,11 +1269,11 @@ public class MenuUI_canvas: MonoBehaviour
     /// plus the bike number. For example, bike 2 uses "VideoGun_Zombie_2" and unlocks on its 5th
     /// view.
     /// </summary>
-    public void OnGunPurchaseVideoSuccess()
+    public void OnBikeUnlockVideoSuccess()
 
     {
 
-        //while watching the video ad for gun
+        //while watching the video ad for bike
 
         int _count = PlayerPrefs.GetInt("VideoGun_Zombie_" + StaticVariables_m.SelectedBike);
 
@@ -1282,7 +1282,7 @@ public class MenuUI_canvas: MonoBehaviour
         PlayerPrefs.SetInt("VideoGun_Zombie_" + StaticVariables_m.SelectedBike, _count);
 
         // Uses >= rather than ==, so views counted past the threshold still unlock.
-        if (_count >= getVideoToSeeBasedOnSelectedGun())
+        if (_count >= getVideoToSeeBasedOnSelectedBike())
 
         {
 
@@ -1308,7 +1308,7 @@ public class MenuUI_canvas: MonoBehaviour
     /// Views needed per bike: 1 needs 3, 2 needs 5 and 3 needs 7. Any other SelectedBike gives 0,
     /// so a single view meets the threshold.
     /// </summary>
-    int getVideoToSeeBasedOnSelectedGun()
+    int getVideoToSeeBasedOnSelectedBike()
 
     {
 
@@ -1358,12 +1358,12 @@ public class MenuUI_canvas: MonoBehaviour
 
         int _count = PlayerPrefs.GetInt("VideoGun_Zombie_" + StaticVariables_m.SelectedBike);
 
-        int _count2 = getVideoToSeeBasedOnSelectedGun();
+        int _remaining = getVideoToSeeBasedOnSelectedBike();
 
         // Remaining views = needed − watched. For example, bike 3 with 2 views shows 5.
-        _count2 -= _count;
+        _remaining -= _count;
 
-        txt_VideoAdsCount.text = string.Empty + _count2;
+        txt_VideoAdsCount.text = string.Empty + _remaining;
 
     }
 
@@ -1377,9 +1377,9 @@ public class MenuUI_canvas: MonoBehaviour
 
     {
 
-        bool b1 = false;
+        bool levelsUnlocked = false;
 
-        bool b2 = false;
+        bool bikesUnlocked = false;
 
 
 
@@ -1387,7 +1387,7 @@ public class MenuUI_canvas: MonoBehaviour
 
         {
 
-            b1 = true;
+            levelsUnlocked = true;
 
         }
 
@@ -1397,13 +1397,13 @@ public class MenuUI_canvas: MonoBehaviour
 
         {
 
-            b2 = true;
+            bikesUnlocked = true;
 
         }
 
 
 
-        if (b1)
+        if (levelsUnlocked)
 
         {
 
@@ -1413,7 +1413,7 @@ public class MenuUI_canvas: MonoBehaviour
 
         }
 
-        if (b2)
+        if (bikesUnlocked)
 
         {
 
@@ -1426,7 +1426,7 @@ public class MenuUI_canvas: MonoBehaviour
 
 
         // The unlock-all button is hidden only when both levels and bikes are fully unlocked.
-        if (b1 && b2)
+        if (levelsUnlocked && bikesUnlocked)
 
         {
 

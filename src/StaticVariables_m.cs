@@ -4,7 +4,7 @@ using UnityEngine;
 public static class StaticVariables_m
 {
 	public static eGamestate mGameState= eGamestate.None;
-	public static eMenuState mMeneState= eMenuState.None;
+	public static eMenuState mMenuState= eMenuState.None;
 	public	static eCamaraState mCamaraState= eCamaraState.None;
 
 	public static eMenuState mPreviousState= eMenuState.None;

@@ -271,7 +271,7 @@ public class UI_Manager_m : MonoBehaviour
 		StartCoroutine (_goInGameUI.GetComponent<PopUpAnimationEffects> ().OnExitAnimation(0.3f));
 	}
 
-	void ShowGEmsPage()
+	void ShowGemsPage()
 	{
 		_goGemsPage.SetActive (true);
 		StartCoroutine (_goGemsPage.GetComponent<PopUpAnimationEffects> ().OnEntryAnimation (eGamestate.Gems));

@@ -17,7 +17,7 @@ public abstract class GameTest
 		Console.SetOut(Log);
 		PlayerPrefs.File = null;
 		StaticVariables_m.mGameState = eGamestate.None;
-		StaticVariables_m.mMeneState = StaticVariables_m.mPreviousState = eMenuState.None;
+		StaticVariables_m.mMenuState = StaticVariables_m.mPreviousState = eMenuState.None;
 		StaticVariables_m.mPreviousgameState = eGamestate.None;
 		StaticVariables_m.MbDrive = StaticVariables_m.mbBrake = StaticVariables_m.mbUserControl = StaticVariables_m.mbIntro = false;
 		StaticVariables_m.CoinCount = StaticVariables_m.SelectedBike = 0;

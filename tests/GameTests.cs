@@ -31,7 +31,7 @@ public class GameTests : GameTest
 		Assert.True(Host.Click(button));
 		Host.Wait(2.5f);
 		Assert.Equal("MenuScene", Engine.Scene);
-		Assert.Equal(page, StaticVariables_m.mMeneState);
+		Assert.Equal(page, StaticVariables_m.mMenuState);
 	}
 
 	// From the showroom back into the level, over the start line.
