@@ -44,7 +44,7 @@ public class GameTests : GameTest
 	}
 
 	[Fact]
-	public void Job14_GameStart()
+	public void GameStart()
 	{
 		PlayerPrefs.SetInt(" UnlockedLevels", 2);
 		PlayerPrefs.SetString(" UnlockedBikes", "1100");
@@ -62,7 +62,7 @@ public class GameTests : GameTest
 	}
 
 	[Fact]
-	public void Job15_SkipIntro()
+	public void SkipIntro()
 	{
 		ToGame();
 		Bike.transform.position = new Vector3(0, 0, 30); // where the intro ride got to (no physics here)
@@ -78,7 +78,7 @@ public class GameTests : GameTest
 	}
 
 	[Fact]
-	public void Job16_StartLine()
+	public void StartLine()
 	{
 		ToGame();
 		Assert.True(Host.Enter("Start"));
@@ -92,7 +92,7 @@ public class GameTests : GameTest
 	}
 
 	[Fact]
-	public void Job17_Pedals()
+	public void Pedals()
 	{
 		Ride();
 		Host.Pedal("brake", true);
@@ -111,7 +111,7 @@ public class GameTests : GameTest
 	}
 
 	[Fact]
-	public void Job18_Timer()
+	public void Timer()
 	{
 		Ride();
 		Assert.Equal("00 : 59", Text("Timer"));
@@ -125,7 +125,7 @@ public class GameTests : GameTest
 	}
 
 	[Fact]
-	public void Job19_Gems()
+	public void GemPickup()
 	{
 		Ride();
 		GameObject gem = Engine.Objects.First(o => o.tag == "Gem");
@@ -139,7 +139,7 @@ public class GameTests : GameTest
 	}
 
 	[Fact]
-	public void Job20_CheckPoint()
+	public void CheckPoint()
 	{
 		Ride();
 		Host.Enter("Gem");
@@ -156,7 +156,7 @@ public class GameTests : GameTest
 	}
 
 	[Fact]
-	public void Job21_CameraAndFade()
+	public void CameraAndFade()
 	{
 		Ride();
 		Host.Wait(2);
@@ -179,7 +179,7 @@ public class GameTests : GameTest
 	}
 
 	[Fact]
-	public void Job22_Obstacles()
+	public void Obstacles()
 	{
 		Ride();
 		string[] turning = { "Axe", "Pendulum", "Wheel" }, sliding = { "HammerHead", "SpearTip", "SpikeRow" };
@@ -200,7 +200,7 @@ public class GameTests : GameTest
 	}
 
 	[Fact]
-	public void Job23_Pause()
+	public void Pause()
 	{
 		Ride();
 		Host.Pedal("accelerator", true);
@@ -228,7 +228,7 @@ public class GameTests : GameTest
 	}
 
 	[Fact]
-	public void Job24_LevelWin()
+	public void LevelWin()
 	{
 		Ride();
 		Host.Enter("Gem");
@@ -260,7 +260,7 @@ public class GameTests : GameTest
 	}
 
 	[Fact]
-	public void Job25_LevelFailed()
+	public void LevelFailed()
 	{
 		Ride();
 		Host.Enter("Gem");
@@ -282,7 +282,7 @@ public class GameTests : GameTest
 	}
 
 	[Fact]
-	public void Job26_ResumeAtCheckPoint()
+	public void ResumeAtCheckPoint()
 	{
 		Ride();
 		Host.Enter("Gem");

@@ -25,7 +25,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job01_FirstLaunch()
+	public void FirstLaunch()
 	{
 		Host.Wait(8.5f);
 		Assert.False(OnScreen("MainMenu"));
@@ -43,7 +43,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job02_PagesAndBack()
+	public void PagesAndBack()
 	{
 		ToMenu();
 		Host.Click("watchad");
@@ -65,7 +65,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job03_SoundToggle()
+	public void SoundToggle()
 	{
 		ToMenu();
 		Clicks("settings");
@@ -86,7 +86,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job04_LevelChoice()
+	public void LevelChoice()
 	{
 		PlayerPrefs.SetInt(" UnlockedLevels", 14); // as "unlock all levels" saves it
 		ToMenu();
@@ -99,7 +99,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job05_Showroom()
+	public void Showroom()
 	{
 		ToMenu();
 		Clicks("play", "play");
@@ -120,7 +120,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job06_BuyBikeWithGems()
+	public void BuyBikeWithGems()
 	{
 		ToMenu();
 		Host.Click("watchad");
@@ -133,7 +133,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job07_UnlockBikeByVideos()
+	public void UnlockBikeByVideos()
 	{
 		ToMenu();
 		Clicks("play", "play", "next");
@@ -151,7 +151,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job08_VideoForGems()
+	public void VideoForGems()
 	{
 		ToMenu();
 		foreach (string button in new[] { "watchad", "play", "watchad", "1", "watchad" }) Clicks(button);
@@ -164,7 +164,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job09_InAppPurchases()
+	public void InAppPurchases()
 	{
 		ToMenu();
 		Clicks("store");
@@ -191,7 +191,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job10_PlayGames()
+	public void PlayGames()
 	{
 		ToMenu();
 		Assert.Equal("Sign Out", Text("SignIn"));
@@ -208,7 +208,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job11_MoreShareLikePromoRate()
+	public void MoreShareLikePromoRate()
 	{
 		ToMenu();
 		Clicks("more", "settings", "promocode", "home", "play", "play");
@@ -221,7 +221,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job12_PushNotifications()
+	public void PushNotifications()
 	{
 		Host.Wait(0.1f);
 		OneSignal.NotificationReceived(new OSNotification(new OSNotificationPayload("New levels")));
@@ -233,7 +233,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job13_LoadingScreen()
+	public void LoadingScreen()
 	{
 		ToMenu();
 		Clicks("play", "play");
@@ -249,7 +249,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job27_ProgressKept()
+	public void ProgressKept()
 	{
 		string path = Path.GetTempFileName();
 		File.Delete(path);
